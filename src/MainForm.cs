@@ -61,7 +61,8 @@ namespace SET
                              orderby c.Name
                              select c;
             }
-            characterBindingSource.DataSource = characters;
+            characterBindingSource.Position = 0;
+            characterBindingSource.DataSource = characters.ToList();
         }
         private void MainForm_Load(object sender, EventArgs e)
         {
@@ -162,7 +163,7 @@ namespace SET
                     Program.DB.Delete(c);
                 }                  
                 actors.Remove(_Actor);
-                actorBindingSource.ResetBindings(true);
+                actorBindingSource.ResetBindings(false);
                 if (actors.Count == 0)
                 {
                     DeleteActorButton.Enabled = false;
@@ -602,7 +603,7 @@ namespace SET
             actors = actorsFromDb.ToList();
             actors.Sort();
             actorBindingSource.DataSource = actors;
-            actorBindingSource.Sort = "Initiative";
+            //actorBindingSource.Sort = "Initiative";
             if (actors.Count > 0)
             {
                 IEnumerable<Actor> y = from Actor b in actors
