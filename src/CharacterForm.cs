@@ -52,8 +52,10 @@ namespace SET
                 if (!row.IsNewRow)
                 {
                     Skill skill = row.Tag as Skill ?? new Skill();
+                    decimal value;
+                    decimal.TryParse(Convert.ToString(row.Cells[1].Value), out value);
                     skill.Name = (string)row.Cells[0].Value;
-                    skill.Value = Convert.ToDecimal(row.Cells[1].Value);
+                    skill.Value = value;
                     skills.Add(skill);
                 }
             }
@@ -65,9 +67,15 @@ namespace SET
             Program.DB.Store(m_Character);
         }
 
-        private void SkillDataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        private void SkillDataGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-            MessageBox.Show("Invalid input.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            decimal value;
+            string text = Convert.ToString(e.FormattedValue);
+            if (e.ColumnIndex == 1 && text != "" && !decimal.TryParse(text, out value))
+            {
+                MessageBox.Show("Invalid input.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                e.Cancel = true;
+            }
         }
 
         private IContainer components = null;
@@ -197,7 +205,7 @@ namespace SET
             this.SkillDataGridView.Location = new System.Drawing.Point(90, 211);
             this.SkillDataGridView.Name = "SkillDataGridView";
             this.SkillDataGridView.Size = new System.Drawing.Size(290, 150);
-            this.SkillDataGridView.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.SkillDataGridView_DataError);
+            this.SkillDataGridView.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.SkillDataGridView_CellValidating);
             // 
             // SkillNameColumn
             // 
@@ -209,7 +217,6 @@ namespace SET
             // 
             this.SkillValueColumn.HeaderText = "Value";
             this.SkillValueColumn.Name = "SkillValueColumn";
-            this.SkillValueColumn.ValueType = typeof(decimal);
             // 
             // OkButton
             // 
