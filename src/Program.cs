@@ -32,9 +32,8 @@ namespace SET
         public static IObjectContainer OpenDatabase(string file)
         {
             IEmbeddedConfiguration config = Db4oEmbedded.NewConfiguration();
-            // Store writes the skill and condition lists of a character or actor too
+            // Store writes the skill and condition lists of a character or actor (a Character) too
             config.Common.ObjectClass(typeof(Character)).CascadeOnUpdate(true);
-            config.Common.ObjectClass(typeof(Actor)).CascadeOnUpdate(true);
             return Db4oEmbedded.OpenFile(config, file);
         }
     }
