@@ -32,8 +32,9 @@ namespace SET
         public static IObjectContainer OpenDatabase(string file)
         {
             IEmbeddedConfiguration config = Db4oEmbedded.NewConfiguration();
-            // Store writes the skill and condition lists of a character or actor (a Character) too
+            // Store writes the skill and condition lists of a character or actor too: each class needs its own line
             config.Common.ObjectClass(typeof(Character)).CascadeOnUpdate(true);
+            config.Common.ObjectClass(typeof(Actor)).CascadeOnUpdate(true);
             return Db4oEmbedded.OpenFile(config, file);
         }
     }

@@ -93,6 +93,33 @@ namespace SET.Tests
             }
         }
 
+        [Fact]
+        public void ConditionsAndSkillsChangedAfterASaveSurviveRestart()
+        {
+            using (Session s = new Session(Session.Character("Aria", "Heroes", 40, 5, Session.Skill("Perception", 4))))
+            {
+                s.Click("AddButton");
+                s.Click("AddConditionButton", f =>
+                {
+                    Session.Get<TextBox>(f, "TextTextBox").Text = "Marked";
+                    Session.Get<RadioButton>(f, "UntilEndOfNextTurnRadioButton").Checked = true;
+                    return "OK";
+                });
+                s.Click("NextButton", Session.Press("OK"));
+                s.Click("DeleteButton", Session.Press("Yes"));
+                s.Click("AddConditionButton", f =>
+                {
+                    Session.Get<TextBox>(f, "TextTextBox").Text = "Dazed";
+                    return "OK";
+                });
+                s.Click("NextButton", Session.Press("OK"));
+
+                s.Restart();
+                Assert.Equal(new[] { "Dazed" }, Listed(s));
+                Assert.Equal("14", s.Get<Label>("PerceptionLabel").Text);
+            }
+        }
+
         private static void TurnOrder(Session s, out Actor first, out Actor second)
         {
             List<Actor> actors = s.Actors;
