@@ -70,6 +70,19 @@ namespace SET.Tests
         }
 
         [Fact]
+        public void CategoryListsOnlyItsCharactersAndAllListsEvery()
+        {
+            using (Session s = new Session(Session.Character("Aria", "Heroes", 40, 5), Session.Character("Zed", "Monsters", 10, 0), Session.Character("Borin", "Heroes", 50, 1)))
+            {
+                ComboBox category = s.Get<ComboBox>("CategoryComboBox");
+                category.SelectedItem = "Heroes";
+                Assert.Equal(new[] { "Aria", "Borin" }, Names(s));
+                category.SelectedItem = "All";
+                Assert.Equal(new[] { "Aria", "Borin", "Zed" }, Names(s));
+            }
+        }
+
+        [Fact]
         public void DeleteAnsweredNoKeepsAndYesRemovesTheCharacterAndItsSkills()
         {
             using (Session s = new Session(Session.Character("Aria", "Heroes", 40, 5), Session.Character("Zed", "Monsters", 10, 0, Session.Skill("Bluff", 1))))

@@ -116,6 +116,46 @@ namespace SET.Tests
         }
 
         [Fact]
+        public void ResetAnsweredNoKeepsAndYesClearsTheEncounterOrder()
+        {
+            using (Session s = WithEncounter(0, 1))
+            {
+                s.Click("RollInitiativeButton", Session.Press("Yes"));
+                s.Click("NextButton");
+                decimal[] rolled = s.Actors.Select(a => a.Initiative).ToArray();
+                s.Click("ResetButton", Session.Press("No"));
+                Assert.Equal(rolled, s.Actors.Select(a => a.Initiative));
+                Assert.Equal("1", s.Get<Label>("RoundLabel").Text);
+
+                s.Click("ResetButton", Session.Press("Yes"));
+                Assert.Equal("0", s.Get<Label>("RoundLabel").Text);
+                Assert.All(s.Actors, a => Assert.Equal(new object[] { 0m, 0m, false }, new object[] { a.Initiative, a.Sort, a.CurrentActor }));
+            }
+        }
+
+        [Fact]
+        public void DiceRollerRollsAnExpressionAndReportsABadOne()
+        {
+            using (Session s = new Session())
+            {
+                TextBox input = s.Get<TextBox>("InputTextBox");
+                TextBox result = s.Get<TextBox>("ResultTextBox");
+                input.Text = "2d6+3";
+                s.Click("RollButton");
+                Assert.InRange(int.Parse(result.Text), 5, 15);
+                Assert.Contains("2d6+3", Program.DiceAutoComplete.Cast<string>());
+
+                s.Click("D20Button");
+                Assert.Equal("d20", input.Text);
+                Assert.InRange(int.Parse(result.Text), 1, 20);
+
+                input.Text = "3d+";
+                Assert.Equal(new[] { "Error" }, s.Click("RollButton", Session.Press("OK")));
+                Assert.True(s.Form.Visible);
+            }
+        }
+
+        [Fact]
         public void AnActorAddedDuringARoundRollsInitiative()
         {
             using (Session s = WithEncounter(1))
