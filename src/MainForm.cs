@@ -95,6 +95,7 @@ namespace SET
 
         private void AddButton_Click(object sender, EventArgs e)
         {	
+            if (CharacterDataGridView.SelectedRows.Count == 0) return;
           
             Actor a = new Actor((Character)CharacterDataGridView.SelectedRows[0].DataBoundItem, 0, 0);
             if (state.Round > 0) a.RollInitiative(actors.ToArray());
@@ -115,6 +116,7 @@ namespace SET
        
         private void EditButton_Click(object sender, EventArgs e)
         {
+            if (CharacterDataGridView.SelectedRows.Count == 0) return;
             CharacterForm Dialog = new CharacterForm((Character)CharacterDataGridView.SelectedRows[0].DataBoundItem);
             Dialog.ShowDialog(this);
             RefreshCharacters();
@@ -122,6 +124,7 @@ namespace SET
 
         private void DeleteButton_Click(object sender, EventArgs e)
         {
+            if (CharacterDataGridView.SelectedRows.Count == 0) return;
             if (MessageBox.Show("Delete Character?", "Delete Character?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 Character _Character = (Character)CharacterDataGridView.SelectedRows[0].DataBoundItem;
@@ -326,6 +329,7 @@ namespace SET
 
         private void AcNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
+            if (ActorDataGridView.SelectedRows.Count == 0) return;
             Actor a = (Actor)ActorDataGridView.SelectedRows[0].DataBoundItem;
 
             a.CurrentAC = a.AC + AcNumericUpDown.Value;
@@ -334,6 +338,7 @@ namespace SET
 
         private void FortNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
+            if (ActorDataGridView.SelectedRows.Count == 0) return;
             Actor a = (Actor)ActorDataGridView.SelectedRows[0].DataBoundItem;
 
             a.CurrentFort = a.Fort + FortNumericUpDown.Value;
@@ -342,6 +347,7 @@ namespace SET
 
         private void RefNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
+            if (ActorDataGridView.SelectedRows.Count == 0) return;
             Actor a = (Actor)ActorDataGridView.SelectedRows[0].DataBoundItem;
 
             a.CurrentRef = a.Ref + RefNumericUpDown.Value;
@@ -350,6 +356,7 @@ namespace SET
 
         private void WillNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
+            if (ActorDataGridView.SelectedRows.Count == 0) return;
             Actor a = (Actor)ActorDataGridView.SelectedRows[0].DataBoundItem;
 
             a.CurrentWill = a.Will + WillNumericUpDown.Value;

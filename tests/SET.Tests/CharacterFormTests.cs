@@ -94,6 +94,13 @@ namespace SET.Tests
                 s.Click("DeleteButton", Session.Press("Yes"));
                 Assert.Equal(new[] { "Aria" }, Names(s));
                 Assert.Empty(Program.DB.Query<Skill>());
+
+                s.Click("DeleteButton", Session.Press("Yes"));
+                Assert.Empty(Names(s));
+                Assert.Empty(s.Click("AddButton"));
+                Assert.Empty(s.Click("EditButton"));
+                Assert.Empty(s.Click("DeleteButton"));
+                Assert.Empty(s.Actors);
             }
         }
     }

@@ -91,6 +91,14 @@ namespace SET.Tests
                 s.Click("ClearAllButton");
                 Assert.Equal("0", s.Get<Label>("WillLabel").Text);
                 Assert.Equal(0m, s.Actors[0].CurrentWill);
+
+                foreach (string defence in new[] { "Ac", "Fort", "Ref", "Will" })
+                {
+                    s.Get<NumericUpDown>(defence + "NumericUpDown").Value = 1;
+                }
+                s.Click("DeleteActorButton", Session.Press("Yes"));
+                Assert.Empty(s.Actors);
+                Assert.Equal("99", s.Get<Label>("WillLabel").Text);
             }
         }
 

@@ -80,17 +80,29 @@ namespace SET.Tests
             timer.Tick += delegate
             {
                 Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible);
-                if (modal == null || queue.Count == 0) return;
+                if (modal == null) return;
                 captions.Add(modal.Text);
+                if (queue.Count == 0)
+                {
+                    // A box no answer was given for is closed, and fails the run below.
+                    modal.Close();
+                    return;
+                }
                 string text = queue.Dequeue()(modal);
                 Controls(modal).OfType<Button>().First(b => b.Text == text).PerformClick();
             };
             timer.Start();
-            action();
-            Application.DoEvents();
-            timer.Stop();
-            timer.Dispose();
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
             Assert.Empty(queue);
+            Assert.Equal(answers.Length, captions.Count);
             return captions;
         }
 
