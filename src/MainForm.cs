@@ -34,7 +34,7 @@ namespace SET
         }
         private void setConditionsToRemove(Actor a)
         {           
-            IEnumerable<Condition> conditionsToRemove = currentActor.Conditions.Cast<Condition>().Where(c => c.UntilEndOfNextTurn);
+            IEnumerable<Condition> conditionsToRemove = currentActor.Conditions.Where(c => c.UntilEndOfNextTurn);
             if (conditionsToRemove.Count() > 0)
             {
                 state.ConditionsToRemove = conditionsToRemove.ToArray();
@@ -265,7 +265,7 @@ namespace SET
             WillNumericUpDown.Value = a.CurrentWill - a.Will;
             InitiativeLabel.Text = a.BaseInitiative.ToString();
 
-            IEnumerable<Skill> s = from Skill skill in a.Skills
+            IEnumerable<Skill> s = from skill in a.Skills
                                    where skill.Name == "Insight"
                                    select skill;
             
@@ -277,7 +277,7 @@ namespace SET
             {
                 InsightLabel.Text = "0";
             }
-            s = from Skill skill in a.Skills
+            s = from skill in a.Skills
                 where skill.Name == "Perception"
                 select skill;
 
@@ -289,7 +289,7 @@ namespace SET
             {
                 PerceptionLabel.Text = "0";
             }
-            s = from Skill skill in a.Skills
+            s = from skill in a.Skills
                 where skill.Name == "Stealth"
                 select skill;
 
@@ -496,7 +496,7 @@ namespace SET
             }
             else
             {
-                IEnumerable<Condition> conditionsToCheck = currentActor.Conditions.Cast<Condition>().Where(c => c.SaveEnds);
+                IEnumerable<Condition> conditionsToCheck = currentActor.Conditions.Where(c => c.SaveEnds);
                 if (conditionsToCheck.Count() > 0)
                 {
                     Condition[] array = conditionsToCheck.ToArray();
@@ -538,7 +538,7 @@ namespace SET
             setConditionsToRemove(currentActor);
             currentActor.CurrentActor = true;
 
-            IEnumerable<Condition> persistingConditions = currentActor.Conditions.Cast<Condition>().Where(c => c.OngoingDamage || c.Regeneration);
+            IEnumerable<Condition> persistingConditions = currentActor.Conditions.Where(c => c.OngoingDamage || c.Regeneration);
 
             foreach (Condition c in persistingConditions)
             {
@@ -552,7 +552,7 @@ namespace SET
                 }
             }
 
-            IEnumerable<Condition> conditionsToBeRemoved = currentActor.Conditions.Cast<Condition>().Where(c => c.UntilStartOfNextTurn);
+            IEnumerable<Condition> conditionsToBeRemoved = currentActor.Conditions.Where(c => c.UntilStartOfNextTurn);
             if (conditionsToBeRemoved.Count() > 0)
             {
                 Condition[] array = conditionsToBeRemoved.ToArray();
@@ -613,7 +613,7 @@ namespace SET
             //actorBindingSource.Sort = "Initiative";
             if (actors.Count > 0)
             {
-                IEnumerable<Actor> y = from Actor b in actors
+                IEnumerable<Actor> y = from b in actors
                                         where b.CurrentActor
                                         select b;
                 if (y.Count() > 0)
