@@ -767,10 +767,8 @@ namespace SET
                      e.KeyCode != Keys.NumPad7 &&
                      e.KeyCode != Keys.NumPad8 &&
                      e.KeyCode != Keys.NumPad9 &&
-                     e.KeyValue != 107 && // numpad plus
-                     e.KeyValue != 109 &&  //numpad minus
-                     e.KeyValue != 187 &&  
-                     e.KeyValue != 189 &&
+                     e.KeyCode != Keys.Add &&
+                     e.KeyCode != Keys.Subtract &&
                      !Regex.Match(keyString, "([0-9]|D){1}").Success
                     )
             {
