@@ -613,18 +613,18 @@ namespace SET
             //actorBindingSource.Sort = "Initiative";
             if (actors.Count > 0)
             {
-                IEnumerable<Actor> y = from b in actors
+                IEnumerable<Actor> current = from b in actors
                                         where b.CurrentActor
                                         select b;
-                if (y.Count() > 0)
+                if (current.Count() > 0)
                 {
-                    currentActor = y.First();
-                    IEnumerable<DataGridViewRow> z = from DataGridViewRow r in ActorDataGridView.Rows
+                    currentActor = current.First();
+                    IEnumerable<DataGridViewRow> currentRows = from DataGridViewRow r in ActorDataGridView.Rows
                                                         where r.DataBoundItem == currentActor
                                                         select r;
-                    if (z.Count() > 0)
+                    if (currentRows.Count() > 0)
                     {
-                        z.First().Selected = true;
+                        currentRows.First().Selected = true;
                     }
                     conditionBindingSource.DataSource = currentActor.Conditions;
                     conditionBindingSource.ResetBindings(true);
@@ -634,11 +634,11 @@ namespace SET
                 DeleteActorButton.Enabled = true;
             }
 
-            IEnumerable<EncounterState> _state = from EncounterState s in Program.DB
+            IEnumerable<EncounterState> states = from EncounterState s in Program.DB
                                             select s;
-            if (_state.Count() > 0)
+            if (states.Count() > 0)
             {
-                state = _state.First();
+                state = states.First();
                 RoundLabel.Text = state.Round.ToString();
             }
             
