@@ -305,6 +305,7 @@ namespace SET
             conditionBindingSource.DataSource = a.Conditions;
             conditionBindingSource.ResetBindings(true);
 
+            skillBindingSource.Position = 0;
             skillBindingSource.DataSource = a.Skills;
             skillBindingSource.ResetBindings(true);
 

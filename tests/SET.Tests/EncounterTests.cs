@@ -39,12 +39,20 @@ namespace SET.Tests
         [Fact]
         public void AnAddedCharacterShowsItsPassivePerceptionAndSkills()
         {
-            using (Session s = new Session(Session.Character("Aria", "Heroes", 40, 5, Session.Skill("Perception", 4), Session.Skill("Arcana", 9))))
+            using (Session s = new Session(Session.Character("Aria", "Heroes", 40, 5, Session.Skill("Perception", 4), Session.Skill("Arcana", 9)), Session.Character("Borin", "Heroes", 50, 1, Session.Skill("Stealth", 8))))
             {
+                DataGridView skills = s.Get<DataGridView>("SkillDataGridView");
                 s.Click("AddButton");
                 Assert.Equal("14", s.Get<Label>("PerceptionLabel").Text);
                 Assert.Equal("0", s.Get<Label>("InsightLabel").Text);
-                Assert.Equal(new[] { "Perception", "Arcana" }, s.Get<DataGridView>("SkillDataGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                Assert.Equal(new[] { "Perception", "Arcana" }, skills.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+
+                s.Select("CharacterDataGridView", 1);
+                s.Click("AddButton");
+                s.Select("ActorDataGridView", s.Actors.FindIndex(a => a.Name == "Aria"));
+                s.Select("SkillDataGridView", 1);
+                s.Select("ActorDataGridView", s.Actors.FindIndex(a => a.Name == "Borin"));
+                Assert.Equal(new[] { "Stealth" }, skills.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
             }
         }
 
